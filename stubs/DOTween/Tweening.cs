@@ -14,6 +14,7 @@ namespace DG.Tweening
     {
         private readonly float duration;
         private readonly Action<float> apply;
+        private readonly double startTime = PlayerLoop.time;
         private float elapsed;
         private Ease ease = Ease.OutQuad;
 
@@ -30,9 +31,11 @@ namespace DG.Tweening
             return this;
         }
 
-        /// <summary>Moves the tween on; true once it has reached its end.</summary>
+        /// <summary>Moves the tween on from the frame after its start; true once it has reached its
+        /// end.</summary>
         internal bool Step(float deltaTime)
         {
+            if (PlayerLoop.time <= startTime) return false;
             elapsed += deltaTime;
             if (elapsed >= duration - 1e-4f)
             {

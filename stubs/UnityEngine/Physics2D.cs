@@ -19,24 +19,24 @@ namespace UnityEngine
             Math.Abs(other.transform.position.y - transform.position.y) <= extents.y + other.extents.y;
     }
 
+    /// <summary>Unity's default size, 1 x 1.</summary>
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = new Vector2(1, 1);
-        internal override Vector2 extents => new Vector2(size.x / 2, size.y / 2);
+        internal override Vector2 extents => new Vector2(0.5f, 0.5f);
     }
 
+    /// <summary>Unity's default size, 0.5 x 1.</summary>
     public class CapsuleCollider2D : Collider2D
     {
-        public Vector2 size = new Vector2(0.5f, 1);
-        internal override Vector2 extents => new Vector2(size.x / 2, size.y / 2);
+        internal override Vector2 extents => new Vector2(0.25f, 0.5f);
     }
 
+    /// <summary>Unity's default radius, 0.5.</summary>
     public class CircleCollider2D : Collider2D
     {
-        public float radius = 0.5f;
-        internal override Vector2 extents => new Vector2(radius, radius);
+        internal override Vector2 extents => new Vector2(0.5f, 0.5f);
 
         public override bool OverlapPoint(Vector2 point) =>
-            Vector3.Distance(new Vector3(point.x, point.y, 0), new Vector3(transform.position.x, transform.position.y, 0)) <= radius;
+            Vector3.Distance(new Vector3(point.x, point.y, 0), new Vector3(transform.position.x, transform.position.y, 0)) <= extents.x;
     }
 }
