@@ -29,7 +29,7 @@ public class TouchDragSpeed : MonoBehaviour
         Vector3 _position = transform.parent.position;
         float speed = Vector3.Distance(_position, _prevPosition) / Time.deltaTime;
         _prevPosition = _position;
-        // Sequencer_toma clears onTransform before it moves the piece home, so a tween is not a drag.
+        // Sequencer_toma clears onTransform when it sends the piece home, so a tween is not a drag.
         if (!onTransform) return;
         _animator.SetFloat("speed", speed);
         if (speed >= threshold) isSpin = true;

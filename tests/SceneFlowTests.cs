@@ -17,10 +17,8 @@ public class SceneFlowTests
         PlayerLoop.Run(0.2f);
         Assert.Equal("01", Stage.Active);
 
-        var foreground = Host.Object("Foreground");
-        var group = foreground.AddComponent<CanvasGroup>();
-        group.alpha = 0;
-        foreground.SetActive(false);
+        var group = HiddenForeground();
+        var foreground = group.gameObject;
         var logo = Host.Object("Logo").AddComponent<SceneLoader>();
         Host.Set(logo, "scene", "02");
         Host.Set(logo, "duration", 2f);
@@ -89,10 +87,8 @@ public class SceneFlowTests
         Stage.New();
         var buttons = new[] { Host.Object("Button0"), Host.Object("Button1") };
         foreach (var b in buttons) b.SetActive(false);
-        var foreground = Host.Object("Foreground");
-        var group = foreground.AddComponent<CanvasGroup>();
-        group.alpha = 0;
-        foreground.SetActive(false);
+        var group = HiddenForeground();
+        var foreground = group.gameObject;
         var switcher = Host.Object("Switcher").AddComponent<Switcher>();
         switcher.button = buttons;
         switcher.foreground = foreground;
@@ -118,5 +114,15 @@ public class SceneFlowTests
         PlayerLoop.Run(0.2f);
         Assert.Equal("03", Stage.Active);
         Assert.Equal(1f, group.alpha);
+    }
+
+    /// <summary>A transparent foreground that starts inactive, as the scenes have it.</summary>
+    static CanvasGroup HiddenForeground()
+    {
+        var foreground = Host.Object("Foreground");
+        var group = foreground.AddComponent<CanvasGroup>();
+        group.alpha = 0;
+        foreground.SetActive(false);
+        return group;
     }
 }
