@@ -12,10 +12,7 @@ public class SceneFlowTests
         var loader = Host.Object("Loader").AddComponent<SceneLoader>();
         Host.Set(loader, "scene", "01");
         Host.Set(loader, "duration", 2f);
-        PlayerLoop.Run(1.9f);
-        Assert.Equal("test", Stage.Active);
-        PlayerLoop.Run(0.2f);
-        Assert.Equal("01", Stage.Active);
+        LoadsAfter(2f, "01");
 
         var group = HiddenForeground();
         var foreground = group.gameObject;
@@ -26,10 +23,7 @@ public class SceneFlowTests
         Host.Set(logo, "foreground", foreground);
         PlayerLoop.Run(2.1f);
         Assert.True(foreground.activeSelf);
-        PlayerLoop.Run(1.3f);
-        Assert.Equal("01", Stage.Active);
-        PlayerLoop.Run(0.2f);
-        Assert.Equal("02", Stage.Active);
+        LoadsAfter(1.4f, "02");
         Assert.Equal(1f, group.alpha);
     }
 
@@ -68,10 +62,7 @@ public class SceneFlowTests
         Assert.Equal("touched", image.GetComponent<AudioSource>().clip.name);
         Assert.True(image.GetComponent<AudioSource>().isPlaying);
         Assert.True(image.GetComponent<Animator>().GetBool("Touched"));
-        PlayerLoop.Run(3.4f);
-        Assert.Equal("test", Stage.Active);
-        PlayerLoop.Run(0.2f);
-        Assert.Equal("04", Stage.Active);
+        LoadsAfter(3.5f, "04");
 
         var quit = false;
         System.Action onQuit = () => quit = true;
@@ -109,11 +100,17 @@ public class SceneFlowTests
         Assert.All(buttons, b => Assert.False(b.activeSelf));
         switcher.SwitchScene(3);
         Assert.True(foreground.activeSelf);
-        PlayerLoop.Run(3.4f);
-        Assert.Equal("test", Stage.Active);
-        PlayerLoop.Run(0.2f);
-        Assert.Equal("03", Stage.Active);
+        LoadsAfter(3.5f, "03");
         Assert.Equal(1f, group.alpha);
+    }
+
+    /// <summary>The named scene is not yet loaded just before the given time, and is just after.</summary>
+    static void LoadsAfter(float seconds, string scene)
+    {
+        PlayerLoop.Run(seconds - 0.1f);
+        Assert.NotEqual(scene, Stage.Active);
+        PlayerLoop.Run(0.2f);
+        Assert.Equal(scene, Stage.Active);
     }
 
     /// <summary>A transparent foreground that starts inactive, as the scenes have it.</summary>
