@@ -34,7 +34,7 @@ public class Sequencer_datsuo : MonoBehaviour
         if (isEnding) return;
         // Waits until both the main track and the shoe sound are silent.
         if (_audio.isPlaying || shoes_audio.isPlaying) return;
-        if(counter == 2 && _audio.time == 0)
+        if(counter >= 2 && _audio.time == 0)
         {
             StartCoroutine(Ending());
         }

@@ -26,7 +26,7 @@ public class _SceneManager : MonoBehaviour
         
          for(int i = 0; i < strings.Length; i++)
         {
-            if (!PlayerPrefs.HasKey(strings[i])) return;
+            if (!PlayerPrefs.HasKey(strings[i])) continue;
 
             vals[i] = PlayerPrefs.GetFloat(strings[i]);
             audioMixer.SetFloat(strings[i], vals[i]);

@@ -125,6 +125,7 @@ public class object_pot : MonoBehaviour
         isWater = false;
         _animator.SetBool("pot_hold", false);
         _audio.Stop();
+        second = 0;
     }
     #endregion
 

@@ -62,15 +62,16 @@ public class DeviceTests
         Input.gyro.gravity = new Vector3(0, -0.8f, 0);
         PlayerLoop.Run(0.02f);
         Assert.Equal(3, layer.GetComponent<ParallaxEffect>().centerX);
+        Assert.Equal(1f, layer.transform.position.y, 4);
 
         Input.gyro.gravity = new Vector3(0.1f, -0.6f, 0);
         PlayerLoop.Run(0.02f);
         Assert.Equal(2.8f, layer.transform.position.x, 4);
-        Assert.Equal(0.75f, layer.transform.position.y, 4);
+        Assert.Equal(0.5f, layer.transform.position.y, 4);
         Input.gyro.gravity = new Vector3(0, -0.9f, 0);
         PlayerLoop.Run(0.02f);
         Assert.Equal(3f, layer.transform.position.x, 4);
-        Assert.Equal(6f, layer.transform.position.y, 4);
+        Assert.Equal(2f, layer.transform.position.y, 4);
         Input.gyro.gravity = new Vector3(0.5f, 0.2f, 0);
         PlayerLoop.Run(0.02f);
         Assert.Equal(3f, layer.transform.position.x, 4);

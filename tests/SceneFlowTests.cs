@@ -50,7 +50,7 @@ public class SceneFlowTests
         frame.strings = new[] { "Master", "BGM", "SE", "Voice" };
         PlayerLoop.Run(0.02f);
         Assert.True(frame.audioMixer.GetFloat("BGM", out var bgm) && bgm == -5f);
-        Assert.False(frame.audioMixer.GetFloat("Voice", out _));
+        Assert.True(frame.audioMixer.GetFloat("Voice", out var voice) && voice == -3f);
         Assert.Equal(1f, Object.FindObjectsOfType<CanvasGroup>().Single().alpha);
         PlayerLoop.Run(1.5f);
         Assert.Empty(Object.FindObjectsOfType<CanvasGroup>());

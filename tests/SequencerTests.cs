@@ -14,7 +14,7 @@ public class SequencerTests
         var narration = sequencerObject.AddComponent<AudioSource>();
         var sequencer = sequencerObject.AddComponent<Sequencer_datsuo>();
         sequencer.audio = Host.Clips("narration", 5f, 5f, 4f);
-        sequencer.se = Host.Clips("se", 1f, 1f);
+        sequencer.se = Host.Clips("se", 1f, 2f);
         sequencer._scene = frame;
         sequencer.shoes_new = Host.Object("NewShoes");
         sequencer.shoes_new.SetActive(false);
@@ -74,6 +74,10 @@ public class SequencerTests
             Assert.True(shoesAudio.isPlaying);
             shoesAnimator.Play("shoes_ 5");
         }
+        shoesAnimator.Play("shoes_ 4");
+        PlayerLoop.Run(1.1f);
+        Assert.True(shoesAudio.isPlaying);
+        shoesAnimator.Play("shoes_ 5");
         Host.RunUntil(() => narration.clip == sequencer.audio[2], 6f);
         Assert.True(sequencer.shoes_new.activeSelf);
         PlayerLoop.Run(3.9f);
