@@ -48,25 +48,25 @@ public class Sequencer_nordevia : MonoBehaviour
     /// </summary>
     public IEnumerator Cars()
     {
-        Animator _animator = cars.GetComponent<Animator>();
-        Animator __animator = boys.GetComponent<Animator>();
-        AudioSource _audio = cars.GetComponent<AudioSource>();
+        Animator cars_animator = cars.GetComponent<Animator>();
+        Animator boys_animator = boys.GetComponent<Animator>();
+        AudioSource cars_audio = cars.GetComponent<AudioSource>();
         // The float overload, so any value from 1 to 3 s.
         yield return new WaitForSeconds(Random.Range(1, 3f));
-        _audio.Play();
+        cars_audio.Play();
         yield return new WaitForSeconds(1f);
-        _animator.SetTrigger("car_01");
+        cars_animator.SetTrigger("car_01");
         yield return new WaitForSeconds(4f);
         if (isMoon)
         {
-            __animator.SetTrigger("dancing");
+            boys_animator.SetTrigger("dancing");
         }
         else
         {
-            __animator.SetTrigger("dust_off");
+            boys_animator.SetTrigger("dust_off");
         }
         yield return new WaitForSeconds(Random.Range(10f, 15f));
-        _animator.SetTrigger("far_dust");
+        cars_animator.SetTrigger("far_dust");
         // A fresh coroutine for each pass keeps the loop going for as long as this object runs
         // coroutines.
         StartCoroutine(Cars());
