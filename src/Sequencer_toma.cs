@@ -18,7 +18,7 @@ public class Sequencer_toma : MonoBehaviour
     public AudioClip[] _clip;
     public GameObject[] spin_object;
     public GameObject[] _object;
-    private Vector3 _transform;
+    private Vector3 _homePosition;
     private int counter = 0;
     private bool isEnding = false;
     public _SceneManager _scene;
@@ -39,8 +39,8 @@ public class Sequencer_toma : MonoBehaviour
     void Update()
     {
         // Every entry except the last starts Sequence; the last starts Ending.
-        int _length = spin_object.Length - 1; 
-        for (int i = 0; i < _length; i++)
+        int _lastIndex = spin_object.Length - 1; 
+        for (int i = 0; i < _lastIndex; i++)
         {
             // isSpin keeps each coroutine from starting again while TouchDragSpeed.isSpin stays
             // true.
@@ -50,10 +50,10 @@ public class Sequencer_toma : MonoBehaviour
                 isSpin[i] = true;
             }
         }
-        if(spin_object[_length].transform.GetChild(0).GetComponent<TouchDragSpeed>().isSpin && isSpin[_length] == false)
+        if(spin_object[_lastIndex].transform.GetChild(0).GetComponent<TouchDragSpeed>().isSpin && isSpin[_lastIndex] == false)
         {
             StartCoroutine(Ending());
-            isSpin[_length] = true;
+            isSpin[_lastIndex] = true;
         }
     }
     IEnumerator Opening()
@@ -64,7 +64,7 @@ public class Sequencer_toma : MonoBehaviour
 
         Vector3 _pos = new Vector3(3, 2, 0);
         // Its home position is saved so it can be sent back there later.
-        _transform = spin_object[0].transform.position;
+        _homePosition = spin_object[0].transform.position;
         spin_object[0].transform.DOMove(_pos, _time).SetEase(Ease.InOutQuad);
         spin_object[0].GetComponent<TransformGesture>().enabled = true;
         spin_object[0].GetComponent<BoxCollider2D>().enabled = true;
@@ -89,7 +89,7 @@ public class Sequencer_toma : MonoBehaviour
 
             spin_object[index].GetComponent<TransformGesture>().enabled = false;
             spin_object[index].GetComponent<BoxCollider2D>().enabled = false;
-            spin_object[index].transform.DOMove(_transform, _time).SetEase(Ease.InOutQuad);
+            spin_object[index].transform.DOMove(_homePosition, _time).SetEase(Ease.InOutQuad);
             spin_object[index].transform.GetChild(0).GetComponent<TouchDragSpeed>().onTransform = false;
 
             yield return new WaitForSeconds(4.5f);
@@ -111,12 +111,12 @@ public class Sequencer_toma : MonoBehaviour
 
             spin_object[index].GetComponent<TransformGesture>().enabled = false;
             spin_object[index].GetComponent<BoxCollider2D>().enabled = false;
-            spin_object[index].transform.DOMove(_transform, _time).SetEase(Ease.InOutQuad);
+            spin_object[index].transform.DOMove(_homePosition, _time).SetEase(Ease.InOutQuad);
             spin_object[index].transform.GetChild(0).GetComponent<TouchDragSpeed>().onTransform = false;
 
-            // Order matters: the current object is sent to the old _transform first, then the next
-            // object's home is read before it starts moving.
-            _transform = spin_object[index + 1].transform.position;
+            // Order matters: the current object is sent to the old _homePosition first, then the
+            // next object's home is read before it starts moving.
+            _homePosition = spin_object[index + 1].transform.position;
             spin_object[index + 1].transform.DOMove(_pos, _time).SetEase(Ease.InOutQuad);
             spin_object[index + 1].GetComponent<TransformGesture>().enabled = true;
             spin_object[index + 1].GetComponent<BoxCollider2D>().enabled = true;
