@@ -68,13 +68,13 @@ public class SubtitleManager : MonoBehaviour
 
     public IEnumerator updateSubtitle()
     {
-        float i = 0f;
+        float _prevTime = 0f;
       
         foreach (var _sub in subtitleList)
         {
             // Waits are start times minus the previous start time. Times 1.0 and 3.5 give waits of
             // 1.0 and 2.5, so the list must be in ascending order.
-            yield return new WaitForSeconds(_sub.duration-i);
+            yield return new WaitForSeconds(_sub.duration-_prevTime);
             if (_sub.isKomi){
                 _text.color = speaker;
             }
@@ -103,7 +103,7 @@ public class SubtitleManager : MonoBehaviour
                 break;
             }
 
-            i = _sub.duration;
+            _prevTime = _sub.duration;
         }
     }
     

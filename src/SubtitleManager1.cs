@@ -70,13 +70,13 @@ public class SubtitleManager1 : MonoBehaviour
     }
     public IEnumerator updateSubtitle()
     {
-        float i = 0f;
+        float _prevTime = 0f;
       
         foreach (var _sub in subtitleList)
         {
             // durations are cumulative start times. Entries 2.0 and 5.0 wait 2.0 s and then 3.0 s,
             // so keep them in ascending order.
-            yield return new WaitForSeconds(_sub.duration-i);
+            yield return new WaitForSeconds(_sub.duration-_prevTime);
             if (_sub.isKomi){
                 // isKomi lines use the grey listener colour and all other lines use the speaker
                 // colour.
@@ -95,7 +95,7 @@ public class SubtitleManager1 : MonoBehaviour
             }
             
 
-            i = _sub.duration;
+            _prevTime = _sub.duration;
         }
     }
     
