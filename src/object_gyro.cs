@@ -160,12 +160,11 @@ public class object_gyro : MonoBehaviour
 
     public IEnumerator Speed()
     {
-        // This local _time hides the field of the same name.
-        float _time = 0.35f;
+        float duration = 0.35f;
         float targetSpeed = 5;
-        DOTween.To(() => pitch, (value) => pitch = value, targetSpeed, _time).SetEase(Ease.InOutSine);
-        yield return new WaitForSeconds(_time);
-        DOTween.To(() => pitch, (value) => pitch = value, 0, _time).SetEase(Ease.InOutSine);
+        DOTween.To(() => pitch, (value) => pitch = value, targetSpeed, duration).SetEase(Ease.InOutSine);
+        yield return new WaitForSeconds(duration);
+        DOTween.To(() => pitch, (value) => pitch = value, 0, duration).SetEase(Ease.InOutSine);
     }
     #endregion
 }
