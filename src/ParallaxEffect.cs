@@ -42,11 +42,11 @@ public class ParallaxEffect : MonoBehaviour
         {
             if (Input.gyro.gravity.y >= baseGyroPoint_y)
             {
-                transform.position = new Vector3(centerX - ((Input.gyro.gravity.x - baseGyroPoint_x) * layerDistance), centerY - (((Input.gyro.gravity.y) - baseGyroPoint_y) * layerDistance) * magnificationOfLargerSide, transform.position.z);
+                transform.position = new Vector3(centerX - ((Input.gyro.gravity.x - baseGyroPoint_x) * layerDistance), centerY - ((Input.gyro.gravity.y - baseGyroPoint_y) * layerDistance) * magnificationOfLargerSide, transform.position.z);
             }
             else
             {
-                transform.position = new Vector3(centerX - ((Input.gyro.gravity.x - baseGyroPoint_x) * layerDistance), centerY - (((Input.gyro.gravity.y) - baseGyroPoint_y) * layerDistance) * magnificationOfSmallerSide, transform.position.z);
+                transform.position = new Vector3(centerX - ((Input.gyro.gravity.x - baseGyroPoint_x) * layerDistance), centerY - ((Input.gyro.gravity.y - baseGyroPoint_y) * layerDistance) * magnificationOfSmallerSide, transform.position.z);
             }
         }
     }
